@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class WordsCheck : MonoBehaviour
+public partial class WordsCheck : MonoBehaviour
 {
     public Text TalkWords;
     private float checktime;
@@ -64,6 +64,7 @@ public class WordsCheck : MonoBehaviour
         // Events are handled before the idle timer and the fade-out, so a new message resets the
         // display time in the same frame.
         GameCheck();
+        PatchCheck();
         TimeCheck();
         if(miss_text == true)
         {
