@@ -33,6 +33,7 @@ public class Session
     {
         string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (word.Length == 0 || word[0].StartsWith("#")) return;
+        Engine.Settle();
         switch (word[0])
         {
             case "down":
@@ -44,11 +45,11 @@ public class Session
                 Engine.Frame();
                 break;
             case "click":
-                Engine.Settle();
                 GameObject target = GameObject.Find(word[1]);
                 if (target == null) output.WriteLine("no active object " + word[1]);
                 else target.SendMessage(word[2], word.Length > 3 ? int.Parse(word[3]) : null);
                 Engine.Frame();
+                Engine.Settle();
                 break;
             case "wait":
                 int frames = (int)Math.Round(double.Parse(word[1], System.Globalization.CultureInfo.InvariantCulture) / Engine.FrameTime);

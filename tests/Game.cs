@@ -71,15 +71,34 @@ public class Game
     public bool Finished { get { return GameObject.Find("Fade") != null || GameObject.Find("Lose") != null; } }
 
     /// <summary>Steers to the food, then to the sign, coming at it straight up or down so the block is a vertical bar.</summary>
-    public void EatSign()
+    public void EatSign(int length = int.MaxValue)
     {
-        for (int guard = 0; guard < 400 && Mode == GameMode.GAME_Snake && !Finished && Scene >= 2; guard++)
+        for (int guard = 0; guard < 400 && Mode == GameMode.GAME_Snake && !Finished && Scene >= 2 && Snake.Count < length; guard++)
         {
             MyPoint food = Get<MyPoint>("m_SnakeFoodPosition"), sign = Get<MyPoint>("m_SignPosition");
             bool toSign = food.pointLine <= 0;
             Turn(Steer(toSign ? sign : food, toSign), toSign ? new MyPoint(-1, -1) : sign);
             Tick();
         }
+    }
+
+    /// <summary>Eats food until the snake is this long.</summary>
+    public void Grow(int length) { EatSign(length); }
+
+    /// <summary>Turns three times the same way, so a snake of four runs into itself.</summary>
+    public string Coil()
+    {
+        MoveDirection dir = Get<MoveDirection>("m_MoveDirection");
+        bool across = dir == MoveDirection.Left || dir == MoveDirection.Right;
+        MoveDirection side = across ? MoveDirection.Up : MoveDirection.Left;
+        MoveDirection back = dir == MoveDirection.Up ? MoveDirection.Down : dir == MoveDirection.Down ? MoveDirection.Up : dir == MoveDirection.Left ? MoveDirection.Right : MoveDirection.Left;
+        MoveDirection otherSide = across ? MoveDirection.Down : MoveDirection.Right;
+        foreach (MoveDirection way in new[] { side, back, otherSide })
+        {
+            Press(way + "Arrow");
+            Tick();
+        }
+        return Do("wait 0.02");
     }
 
     /// <summary>Turns to <paramref name="want"/>, or to another way whose next cell is free of the body and of <paramref name="avoid"/>.</summary>
@@ -92,7 +111,7 @@ public class Game
             MyPoint next = Head.Next(way);
             next.pointLine = (next.pointLine - 34 + 17) % 17 + 34;
             next.pointList = (next.pointList + 23) % 23;
-            if (next == Snake[1].CurrentPosition || next == avoid || Snake.Exists(b => b.CurrentPosition == next)) continue;
+            if (next == avoid || Snake.Exists(b => b.CurrentPosition == next)) continue;
             if (way != dir) Press(way + "Arrow");
             return;
         }
@@ -130,13 +149,45 @@ public class Game
     {
         for (int guard = 0; guard < 30 && Mode == GameMode.GAME_Block && BlockColumn() != column; guard++)
         {
-            int before = BlockColumn();
-            Press(BlockColumn() > column ? "LeftArrow" : "RightArrow");
-            if (BlockColumn() == before) break;
+            int was = BlockColumn();
+            Press(was > column ? "LeftArrow" : "RightArrow");
+            if (BlockColumn() == was) break;
         }
         Do("down DownArrow");
-        for (int i = 0; i < 2000 && Mode == GameMode.GAME_Block && Controller.IsInvoking("BlockGameCore") && !Over; i++) Do("wait 0.02");
+        List<MyPoint> pile = Layer("m_DefaultLayer").ViewContent, before = new List<MyPoint>(pile);
+        for (int i = 0; i < 2000 && Mode == GameMode.GAME_Block && Controller.IsInvoking("BlockGameCore") && !Over
+            && pile.Count == before.Count && pile.SequenceEqual(before); i++) Do("wait 0.02");
         Do("up DownArrow");
+    }
+
+    /// <summary>Block mode: tries each turn and column of the falling piece and drops it where it leaves the fewest holes and the lowest pile.</summary>
+    public void PlaceBest()
+    {
+        var shapes = new List<List<MyPoint>>();
+        for (int turn = 0; turn < 4; turn++)
+        {
+            shapes.Add(new List<MyPoint>(Layer("m_BlockLayer").ViewContent));
+            Press("UpArrow");
+        }
+        var filled = new HashSet<(int, int)>(Layer("m_DefaultLayer").ViewContent.Select(p => (p.pointLine, p.pointList)));
+        double best = double.MinValue;
+        int bestTurn = 0, bestColumn = 0;
+        for (int turn = 0; turn < 4; turn++)
+        {
+            int width = shapes[turn].Max(p => p.pointList) - shapes[turn].Min(p => p.pointList) + 1;
+            for (int column = 0; column + width <= 23; column++)
+            {
+                var cells = shapes[turn].Select(p => (line: p.pointLine, list: p.pointList - shapes[turn].Min(q => q.pointList) + column)).ToList();
+                int drop = cells.Max(c => Enumerable.Range(0, 60).Where(l => filled.Contains((l, c.list))).Select(l => l + 1).DefaultIfEmpty(0).Max() - c.line);
+                var after = new HashSet<(int, int)>(filled.Concat(cells.Select(c => (c.line + drop, c.list))));
+                int full = Enumerable.Range(0, 60).Count(l => Enumerable.Range(0, 23).All(c => after.Contains((l, c))));
+                int holes = after.Count(c => c.Item1 > 0 && !after.Contains((c.Item1 - 1, c.Item2)));
+                double score = full * 100 - holes * 10 - cells.Sum(c => c.line + drop);
+                if (score > best) (best, bestTurn, bestColumn) = (score, turn, column);
+            }
+        }
+        for (int turn = 0; turn < bestTurn; turn++) Press("UpArrow");
+        DropAt(bestColumn);
     }
 
     public int BlockColumn()
