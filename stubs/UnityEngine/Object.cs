@@ -119,10 +119,8 @@ namespace UnityEngine
             return null;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         /// <summary>Calls the method of that name on every behaviour of this object, whatever its access.</summary>
-        public void SendMessage(string methodName, object value)
+        public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
@@ -142,7 +140,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
@@ -153,8 +150,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform m_Parent;
         public Vector3 position;
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Transform parent { get { return m_Parent; } set { SetParent(value); } }
 
