@@ -147,17 +147,22 @@ public class Game
     /// <summary>Moves the falling block so its left column is <paramref name="column"/>, then drops it fast.</summary>
     public void DropAt(int column)
     {
+        MoveTo(column);
+        Do("down DownArrow");
+        List<MyPoint> pile = Layer("m_DefaultLayer").ViewContent, before = new List<MyPoint>(pile);
+        for (int i = 0; i < 2000 && Mode == GameMode.GAME_Block && Controller.IsInvoking("BlockGameCore") && !Over
+            && pile.Count == before.Count && pile.SequenceEqual(before); i++) Do("wait 0.02");
+        Do("up DownArrow");
+    }
+
+    public void MoveTo(int column)
+    {
         for (int guard = 0; guard < 30 && Mode == GameMode.GAME_Block && BlockColumn() != column; guard++)
         {
             int was = BlockColumn();
             Press(was > column ? "LeftArrow" : "RightArrow");
             if (BlockColumn() == was) break;
         }
-        Do("down DownArrow");
-        List<MyPoint> pile = Layer("m_DefaultLayer").ViewContent, before = new List<MyPoint>(pile);
-        for (int i = 0; i < 2000 && Mode == GameMode.GAME_Block && Controller.IsInvoking("BlockGameCore") && !Over
-            && pile.Count == before.Count && pile.SequenceEqual(before); i++) Do("wait 0.02");
-        Do("up DownArrow");
     }
 
     /// <summary>Block mode: tries each turn and column of the falling piece and drops it where it leaves the fewest holes and the lowest pile.</summary>

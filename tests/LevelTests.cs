@@ -54,13 +54,33 @@ public class LevelTests
         string park = game.Round(5);
         Assert.Contains("ParkHuman", park);
         Assert.Contains("text TalkWords: 触发器2", game.Do("wait 0.02"));
-        Assert.Equal(1, game.Layer("m_DefaultLayer").ViewContent.Count);
+        Assert.Single(game.Layer("m_DefaultLayer").ViewContent);
         Assert.Contains("ToysHuman", game.Round(20));
         string barbecue = game.Round(11);
         Assert.Contains("BarbecueHuman", barbecue);
         Assert.Contains("sound GameManager: peopleArrive", barbecue);
         Assert.True(game.Layer("m_DefaultLayer").IsCanSee(new MyPoint(12, 11)));
         Assert.Contains("text ResultText: 全部填充", game.Do("wait 0.6"));
+    }
+
+    [Fact]
+    public void Level3RotationIsBlockedByTheWallAndTheHiddenBorder()
+    {
+        var game = new Game(mission: 2);
+        game.EnterLevel();
+        game.EatSign();
+        Layer block = game.Layer("m_BlockLayer");
+        game.MoveTo(22);
+        var bar = block.ViewContent;
+        game.Press("UpArrow");
+        Assert.Same(bar, block.ViewContent);
+        game.MoveTo(10);
+        while (block.Coordinate.pointLine > 11) game.Do("wait 0.02");
+        game.Press("UpArrow");
+        Assert.Same(bar, block.ViewContent);
+        game.Do("wait 0.5");
+        game.Press("UpArrow");
+        Assert.Equal(new[] { 0 }, block.ViewContent.Select(p => p.pointLine).Distinct());
     }
 
     [Fact]
