@@ -36,8 +36,6 @@ namespace UnityEngine
             while (go.transform.parent != null) go = go.transform.parent.gameObject;
             go.keptOnLoad = true;
         }
-
-        public override string ToString() { return name; }
     }
 
     public class ScriptableObject : Object { }
@@ -129,7 +127,7 @@ namespace UnityEngine
                 if (m == null) continue;
                 ParameterInfo[] ps = m.GetParameters();
                 object[] args = ps.Length == 0 ? null : new[] { Convert.ChangeType(value, ps[0].ParameterType) };
-                m.Invoke(c, args);
+                Engine.Invoke(m, c, args);
                 received = true;
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
