@@ -112,7 +112,6 @@ namespace UnityEngine
             if (played >= clip.length && current == clip) current = null;
         }
     }
-
 }
 
 namespace UnityEngine.UI
