@@ -32,7 +32,10 @@ public class CreateSounds : MonoBehaviour
     //使音效开启的两种方式
     public void playAudio()
     {
-        _audioSource = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+        if (_audioSource == null)
+        {
+            _audioSource = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+        }
         AudioClip clip = Resources.Load<AudioClip>("arrowDown");
         _audioSource.loop = true;
         _audioSource.clip = clip;

@@ -523,8 +523,8 @@ public class GameController : MonoBehaviour
     // 贪吃蛇食物内容
     private void FoodCreate()
     {
-        m_SnakeFoodPosition = new MyPoint(Random.Range(m_SnakeDownBorder, m_MainScreen.ScreenHeight - 1),
-            Random.Range(0, m_MainScreen.ScreenWidth - 1));
+        m_SnakeFoodPosition = new MyPoint(Random.Range(m_SnakeDownBorder, m_MainScreen.ScreenHeight),
+            Random.Range(0, m_MainScreen.ScreenWidth));
         if(m_SnakeFoodPosition == m_SignPosition)
         {
             FoodCreate();
@@ -1761,6 +1761,7 @@ public class GameController : MonoBehaviour
     // 通关方法
     private void FinishLevel()
     {
+        m_GameOver = true;
         MaskChange.win = true;
         ResultObject.GetComponent<CompleteGame>().WinGame();
         if (m_CurrentLevelPreset.m_LevelNumber == LevelNumber.Level_ExpelStaff)

@@ -13,7 +13,7 @@ public class LevelController : MonoBehaviour {
     /// Init runs once, when the first instance is created.
     /// </summary>
     public static LevelController GetInstance() {
-        if(Instance == null) {
+        if(ReferenceEquals(Instance, null)) {
             Instance = new LevelController();
             Instance.Init();
         }

@@ -80,6 +80,7 @@ public class WordsCheck2 : MonoBehaviour
                 miss_text = true;
                 twoTothree = false;
             }
+            Complete_line = false;
         }
         
     }

@@ -33,12 +33,13 @@ public class LevelTests
         var game = new Game(mission: 1);
         game.EnterLevel();
         string screen = game.Round(5);
-        Assert.Equal(".oooooooooooooooooooooo", Game.Grid(screen)[2]);
-        Assert.Equal("", string.Concat(Game.Grid(screen).Skip(3).Take(30)).Trim('.'));
-        screen = game.Round(0);
-        Assert.Contains("text Line2: File 3 shredded", screen);
+        Assert.Equal("ooo.ooooooooooooooooooo", Game.Grid(screen)[3]);
+        Assert.Equal("", string.Concat(Game.Grid(screen).Skip(4).Take(30)).Trim('.'));
+        screen = game.Round(3);
+        Assert.Contains("text Line3: File 4 shredded", screen);
         Assert.Contains("sound GameManager: fileShredded", screen);
-        Assert.Contains("text TalkWords: 消除到2/3", game.Do("wait 0.02"));
+        Assert.Contains("text TalkWords: 第一次消除", game.Do("wait 0.02"));
+        Assert.Contains("text TalkWords: 消除到2/3", game.Round(0));
         Assert.Contains("text TalkWords: 消除到1/3的时候", game.Round(1));
         game.Round(2);
         string won = game.Do("wait 0.6");
