@@ -675,16 +675,16 @@ public class GameController : MonoBehaviour
     // 清除满的一行内容
     private void ClearFullLines()
     {
-        int temp = 0;
+        int lastLine = 0;
         foreach (int item in m_ClearLinesNumber)
         {
-            temp = item;
+            lastLine = item;
             for (int i = 0; i < m_MainScreen.ScreenWidth; i++)
             {
                 m_DefaultLayer.RemovePoint(item, i);
             }
         }
-        DoWhenClearLine(temp);
+        DoWhenClearLine(lastLine);
     }
 
     // 清除完几行，上面的行就掉几行
@@ -693,12 +693,12 @@ public class GameController : MonoBehaviour
         for (int i = m_ClearLinesNumber.Count - 1; i >= 0; i--)
         {
             int lineNumber = m_ClearLinesNumber[m_ClearLinesNumber.Count - 1];
-            List<MyPoint> pointsCopy = m_DefaultLayer.ViewContent;    
-            for (int j = 0; j < pointsCopy.Count; j++)             
+            List<MyPoint> layerPoints = m_DefaultLayer.ViewContent;    
+            for (int j = 0; j < layerPoints.Count; j++)             
             {
-                if (pointsCopy[j].pointLine > lineNumber)   
+                if (layerPoints[j].pointLine > lineNumber)   
                 {
-                    pointsCopy[j] = new MyPoint(pointsCopy[j].pointLine - 1, pointsCopy[j].pointList);    // 将上面大于删除行的内容位置均减去1
+                    layerPoints[j] = new MyPoint(layerPoints[j].pointLine - 1, layerPoints[j].pointList);    // 将上面大于删除行的内容位置均减去1
                 }
             }
             m_ClearLinesNumber.RemoveAt(m_ClearLinesNumber.Count - 1);     // 删除已处理的行号

@@ -7,14 +7,14 @@ using System.Collections.Generic;
 /// </summary>
 public class Layer {
     private string m_LayerName;                     // 图层名称
-    private MyPoint m_LayerNumber;                  // 图层编号
+    private MyPoint m_LayerCoordinate;              // 图层坐标
     private MySize m_LayerSize;                     // 图层尺寸
     private List<MyPoint> m_LayerContent;           // 图层内容
     private bool m_IsDisplay;                       // 图层是否显示
 
     public string Name{ set{ m_LayerName = value;} get{ return m_LayerName;} }
     public bool IsDisplay{ set{ m_IsDisplay = value;} get{ return m_IsDisplay;} }
-    public MyPoint Coordinate{ set{ m_LayerNumber = value;} get{ return m_LayerNumber;} }
+    public MyPoint Coordinate{ set{ m_LayerCoordinate = value;} get{ return m_LayerCoordinate;} }
     public MySize Size{ set{ m_LayerSize = value;} get{ return m_LayerSize;} }
     /// <summary>
     /// Size is recomputed only when the whole list is assigned. The Add and Remove methods leave

@@ -94,12 +94,12 @@ public class MainScreen : MonoBehaviour {
         MyPoint point = new MyPoint();
         foreach(Layer item in m_LayerList) {
             if(item.IsDisplay) {
-                foreach(MyPoint point_1 in item.ViewContent) {
+                foreach(MyPoint localPoint in item.ViewContent) {
                     // The layer offset turns local cells into screen cells.
-                    point.pointLine = item.Coordinate.pointLine + point_1.pointLine;
-                    point.pointList = item.Coordinate.pointList + point_1.pointList;
-                    point.pointFlag = point_1.pointFlag;
-                    point.isDisplay = point_1.isDisplay;
+                    point.pointLine = item.Coordinate.pointLine + localPoint.pointLine;
+                    point.pointList = item.Coordinate.pointList + localPoint.pointList;
+                    point.pointFlag = localPoint.pointFlag;
+                    point.isDisplay = localPoint.isDisplay;
                     m_ViewData.Add(point);
                 }
             }
