@@ -28,7 +28,7 @@ public class CompleteGame : MonoBehaviour
 
     public void NextLevel()
     {
-        DifferentLevel.i++;
+        DifferentLevel.levelIndex++;
         if(MaskChange.win==false)
         {
             DifferentLevel.lose++;

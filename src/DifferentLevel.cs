@@ -7,7 +7,7 @@ public class DifferentLevel : MonoBehaviour
     public static DifferentLevel instance;
 
     //关卡编号
-    public static int i = 0;
+    public static int levelIndex = 0;
 
     //失败的关卡数量
     public static int lose = 0;
@@ -37,12 +37,12 @@ public class DifferentLevel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        print("当前关卡: " + i);
+        print("当前关卡: " + levelIndex);
         print("失败次数：" + lose);
 
         if (test_mod)
         {
-            i = level_test_num;
+            levelIndex = level_test_num;
 
         }
     }
@@ -65,15 +65,15 @@ public class DifferentLevel : MonoBehaviour
 
     public void CreateContent()
     {
-        if (i == 6)
+        if (levelIndex == 6)
         {
             SceneManager.LoadScene(8);
 
         }
         else
         {
-            print(i);
-            Instantiate(mission_list[i]);
+            print(levelIndex);
+            Instantiate(mission_list[levelIndex]);
         }
     }
 

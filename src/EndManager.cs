@@ -77,7 +77,7 @@ public class EndManager : MonoBehaviour
     {
         // The counters are reset before the load, so the next run starts from level 0 with no
         // failures. Scene 0 is the first scene in the build list.
-        DifferentLevel.i = 0;
+        DifferentLevel.levelIndex = 0;
         DifferentLevel.lose = 0;
         SceneManager.LoadScene(0);
     }

@@ -1805,12 +1805,12 @@ public class GameController : MonoBehaviour
     // 区域清空
     private void DoWhenClearLine(int lineNumber)
     {
-        if(DifferentLevel.i == 0)
+        if(DifferentLevel.levelIndex == 0)
         {
             GameObject.Find("GameManager").GetComponent<AudioController>().FirstLevelAudio();
             WordsCheck.Complete_line = true;
         }
-        if(DifferentLevel.i == 1)
+        if(DifferentLevel.levelIndex == 1)
         {
             GameObject.Find("GameManager").GetComponent<AudioController>().SecondLevelAudio();
             WordsCheck2.Complete_line = true;

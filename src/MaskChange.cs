@@ -21,7 +21,7 @@ public class MaskChange : MonoBehaviour
 
     public void Destroyself()
     {
-        SceneManager.LoadScene(DifferentLevel.i+2);
+        SceneManager.LoadScene(DifferentLevel.levelIndex+2);
     }
 
     public void Turn_To_Loading()
@@ -35,56 +35,56 @@ public class MaskChange : MonoBehaviour
 
         if (win)//如果游戏胜利
         {
-            print(DifferentLevel.i+" :胜利！");
-            if (DifferentLevel.i == 1)
+            print(DifferentLevel.levelIndex+" :胜利！");
+            if (DifferentLevel.levelIndex == 1)
             {
                 Result_Text.text = WordsCheck.public_win;
             }
-            else if (DifferentLevel.i == 2)
+            else if (DifferentLevel.levelIndex == 2)
             {
                 Result_Text.text = WordsCheck2.public_win;
             }
-            else if (DifferentLevel.i == 3)
+            else if (DifferentLevel.levelIndex == 3)
             {
                 Result_Text.text = WordsCheck3.public_win;
             }
-            else if (DifferentLevel.i == 4)
+            else if (DifferentLevel.levelIndex == 4)
             {
                 Result_Text.text = WordsCheck4.public_win;
             }
-            else if (DifferentLevel.i == 5)
+            else if (DifferentLevel.levelIndex == 5)
             {
                 Result_Text.text = WordsCheck5.public_win;
             }
-            else if (DifferentLevel.i == 6)
+            else if (DifferentLevel.levelIndex == 6)
             {
                 Result_Text.text = WordsCheck6.public_win;
             }
         }
         else
         {
-            print(DifferentLevel.i + " :失败！");
-            if (DifferentLevel.i == 1)
+            print(DifferentLevel.levelIndex + " :失败！");
+            if (DifferentLevel.levelIndex == 1)
             {
                 Result_Text.text = WordsCheck.public_lose;
             }
-            else if (DifferentLevel.i == 2)
+            else if (DifferentLevel.levelIndex == 2)
             {
                 Result_Text.text = WordsCheck2.public_lose;
             }
-            else if (DifferentLevel.i == 3)
+            else if (DifferentLevel.levelIndex == 3)
             {
                 Result_Text.text = WordsCheck3.public_lose;
             }
-            else if (DifferentLevel.i == 4)
+            else if (DifferentLevel.levelIndex == 4)
             {
                 Result_Text.text = WordsCheck4.public_lose;
             }
-            else if (DifferentLevel.i == 5)
+            else if (DifferentLevel.levelIndex == 5)
             {
                 Result_Text.text = WordsCheck5.public_lose;
             }
-            else if (DifferentLevel.i == 6)
+            else if (DifferentLevel.levelIndex == 6)
             {
                 Result_Text.text = WordsCheck6.public_lose;
             }

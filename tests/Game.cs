@@ -19,7 +19,7 @@ public class Game
     {
         Console.SetError(TextWriter.Null);
         DifferentLevel.instance = null;
-        DifferentLevel.i = mission;
+        DifferentLevel.levelIndex = mission;
         DifferentLevel.lose = lost;
         MaskChange.win = true;
         WordsCheck.Eat_food = WordsCheck.Complete_line = WordsCheck2.Complete_line = false;

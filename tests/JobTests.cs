@@ -39,7 +39,7 @@ public class JobTests
         Assert.Contains("animation HappyContent: Show", ending);
         Assert.DoesNotContain("BadTag", ending);
         Assert.StartsWith("scene 0", game.Do("click EndManager ReturnZero"));
-        Assert.Equal((0, 0), (DifferentLevel.i, DifferentLevel.lose));
+        Assert.Equal((0, 0), (DifferentLevel.levelIndex, DifferentLevel.lose));
     }
 
     [Fact]
