@@ -60,7 +60,6 @@ public class CompleteGame : MonoBehaviour
 
     public void DefeatGame_Replay()
     {
-        var scene = SceneManager.GetActiveScene();
-        SceneManager.LoadScene(scene.buildIndex);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }

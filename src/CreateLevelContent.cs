@@ -4,9 +4,7 @@ public class CreateLevelContent : MonoBehaviour
 {
     void Start()
     {
-        GameObject gameManager = GameObject.Find("GameManager");
-        DifferentLevel levelManager = gameManager.GetComponent<DifferentLevel>();
-        levelManager.CreateContent();
+        GameObject.Find("GameManager").GetComponent<DifferentLevel>().CreateContent();
     }
 
     void Update()

@@ -34,7 +34,7 @@ public class CreateSounds : MonoBehaviour
     {
         if (_audioSource == null)
         {
-            _audioSource = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+            _audioSource = gameObject.AddComponent<AudioSource>();
         }
         AudioClip clip = Resources.Load<AudioClip>("arrowDown");
         _audioSource.loop = true;

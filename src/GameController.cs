@@ -299,8 +299,7 @@ public class GameController : MonoBehaviour
         {
             if (m_MoveDirection != MoveDirection.None && m_MoveDirection != MoveDirection.Down)     //如果上一步有移动过 且当前方向不是下
             {
-                SnakeBody snakeBody = m_SnakeBodys[0]; 
-                if (snakeBody.CurrentPosition.Next(MoveDirection.Up) != m_SnakeBodys[1].CurrentPosition)
+                if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Up) != m_SnakeBodys[1].CurrentPosition)
                 {
                     m_MoveDirection = MoveDirection.Up;
                 }
@@ -310,8 +309,7 @@ public class GameController : MonoBehaviour
         {
             if (m_MoveDirection != MoveDirection.Down && m_MoveDirection != MoveDirection.None)
             {
-                SnakeBody snakeBody = m_SnakeBodys[0];
-                if (snakeBody.CurrentPosition.Next(MoveDirection.Down) != m_SnakeBodys[1].CurrentPosition)
+                if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Down) != m_SnakeBodys[1].CurrentPosition)
                 {
                     m_MoveDirection = MoveDirection.Down;
                 }
@@ -321,8 +319,7 @@ public class GameController : MonoBehaviour
         {
             if (m_MoveDirection != MoveDirection.Left && m_MoveDirection != MoveDirection.Right)
             {
-                SnakeBody snakeBody = m_SnakeBodys[0];
-                if (snakeBody.CurrentPosition.Next(MoveDirection.Left) != m_SnakeBodys[1].CurrentPosition)
+                if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Left) != m_SnakeBodys[1].CurrentPosition)
                 {
                     m_MoveDirection = MoveDirection.Left;
                 }
@@ -332,8 +329,7 @@ public class GameController : MonoBehaviour
         {
             if (m_MoveDirection != MoveDirection.Right && m_MoveDirection != MoveDirection.Left)
             {
-                SnakeBody snakeBody = m_SnakeBodys[0];
-                if (snakeBody.CurrentPosition.Next(MoveDirection.Right) != m_SnakeBodys[1].CurrentPosition)
+                if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Right) != m_SnakeBodys[1].CurrentPosition)
                 {
                     m_MoveDirection = MoveDirection.Right;
                 }
@@ -1380,8 +1376,7 @@ public class GameController : MonoBehaviour
             {
                 if (m_MoveDirection != MoveDirection.None && m_MoveDirection != MoveDirection.Down)
                 {
-                    SnakeBody snakeBody = m_SnakeBodys[0];
-                    if (snakeBody.CurrentPosition.Next(MoveDirection.Up) != m_SnakeBodys[1].CurrentPosition)
+                    if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Up) != m_SnakeBodys[1].CurrentPosition)
                     {
                         m_MoveDirection = MoveDirection.Up;
                     }
@@ -1404,8 +1399,7 @@ public class GameController : MonoBehaviour
             {
                 if (m_MoveDirection != MoveDirection.Down && m_MoveDirection != MoveDirection.None)
                 {
-                    SnakeBody snakeBody = m_SnakeBodys[0];
-                    if (snakeBody.CurrentPosition.Next(MoveDirection.Down) != m_SnakeBodys[1].CurrentPosition)
+                    if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Down) != m_SnakeBodys[1].CurrentPosition)
                     {
                         m_MoveDirection = MoveDirection.Down;
                     }
@@ -1428,8 +1422,7 @@ public class GameController : MonoBehaviour
             {
                 if (m_MoveDirection != MoveDirection.Left && m_MoveDirection != MoveDirection.Right)
                 {
-                    SnakeBody snakeBody = m_SnakeBodys[0];
-                    if (snakeBody.CurrentPosition.Next(MoveDirection.Left) != m_SnakeBodys[1].CurrentPosition)
+                    if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Left) != m_SnakeBodys[1].CurrentPosition)
                     {
                         m_MoveDirection = MoveDirection.Left;
                     }
@@ -1456,8 +1449,7 @@ public class GameController : MonoBehaviour
             {
                 if (m_MoveDirection != MoveDirection.Right && m_MoveDirection != MoveDirection.Left)
                 {
-                    SnakeBody snakeBody = m_SnakeBodys[0];
-                    if (snakeBody.CurrentPosition.Next(MoveDirection.Right) != m_SnakeBodys[1].CurrentPosition)
+                    if (m_SnakeBodys[0].CurrentPosition.Next(MoveDirection.Right) != m_SnakeBodys[1].CurrentPosition)
                     {
                         m_MoveDirection = MoveDirection.Right;
                     }
@@ -1536,11 +1528,9 @@ public class GameController : MonoBehaviour
     {
         m_DefaultLayer.ViewContent.Clear();
         List<MyPoint> headLines = new List<MyPoint>();
-        MyPoint tempPoint;
         for (int i = 0; i < m_MainScreen.ScreenWidth; i++)
         {
-            tempPoint = new MyPoint(0, i);
-            headLines.Add(tempPoint);
+            headLines.Add(new MyPoint(0, i));
         }
         m_DefaultLayer.AddViewContent(headLines);
         int randomState = Random.Range(0, 250) % 3 + 1;

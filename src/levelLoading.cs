@@ -24,8 +24,7 @@ public class levelLoading : MonoBehaviour
     {
         GameObject.Find("GameManager").GetComponent<AudioController>().KeyDownSound();
         Mask.GetComponent<Animation>().Play("fade");
-        var cur_gameobj = gameObject.transform.parent.gameObject;
-        Destroy(cur_gameobj);
+        Destroy(gameObject.transform.parent.gameObject);
 
     }
 
