@@ -1,8 +1,8 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>The jobs around play: menu, loading, result screens, dialogue, pause, ending, sounds and panels.</summary>
-public class JobTests
+/// <summary>The story around play: menu, loading, result screens, dialogue, pause, ending, sounds and panels.</summary>
+public class StoryTests
 {
     [Fact]
     public void StartMenuStartsTheLoadingSceneAndExitEndsTheProgram()
